@@ -1,0 +1,24 @@
+using System;
+using Microsoft.Win32;
+
+namespace SyvoRix.VS10X.Common {
+    /// <summary>
+    /// The user's settings of the extension, read from the current user's registry.
+    /// </summary>
+    public class OptionsService {
+        public const string
+            RegistryKey = @"Software\SyvoRix\VS10x\CodeMarker";
+
+        /// <summary>
+        /// DWORD value YellowMarkerEnabled: 0 turns the marker off; an absent value leaves it on.
+        /// </summary>
+        public bool YellowMarkerEnabled {
+            get {
+                using(RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryKey)) {
+                    object value = key?.GetValue("YellowMarkerEnabled");
+                    return value == null || Convert.ToInt32(value) != 0;
+                }
+            }
+        }
+    }
+}
