@@ -8,7 +8,7 @@ namespace SyvoRix.VS10X.CodeMarker.Tests {
     public class OptionsServiceTests {
         [Fact]
         public void YellowMarkerEnabledIsOffForZeroAndOnWhenAbsent() {
-            using(RegistryKey key = Registry.CurrentUser.CreateSubKey(OptionsService.RegistryKey)) {
+            using(RegistryKey key = Registry.CurrentUser.CreateSubKey(OptionsService.RegistryPath)) {
                 object saved = key.GetValue("YellowMarkerEnabled");
                 try {
                     key.SetValue("YellowMarkerEnabled", 0, RegistryValueKind.DWord);
