@@ -103,10 +103,15 @@ namespace SyvoRix.VS10X.CodeMarker {
             /// lists.
             /// </summary>
             private void _InitNssc() {
-                NsscGreen = new NormalizedSnapshotSpanCollection(_spansGreen);
-                NsscCyan = new NormalizedSnapshotSpanCollection(_spansCyan);
-                NsscMagenta = new NormalizedSnapshotSpanCollection(_spansMagenta);
-                NsscYellow = new NormalizedSnapshotSpanCollection(_spansYellow);
+                // The lists keep each mark on the snapshot it was made on, so the spans are moved
+                // to one snapshot first; normalizing spans of different snapshots throws.
+                var snapshot = _textView.TextBuffer.CurrentSnapshot;
+                Func<List<SnapshotSpan>, IEnumerable<SnapshotSpan>> translated =
+                    spans => spans.Select(span => span.TranslateTo(snapshot, SpanTrackingMode.EdgeExclusive));
+                NsscGreen = new NormalizedSnapshotSpanCollection(translated(_spansGreen));
+                NsscCyan = new NormalizedSnapshotSpanCollection(translated(_spansCyan));
+                NsscMagenta = new NormalizedSnapshotSpanCollection(translated(_spansMagenta));
+                NsscYellow = new NormalizedSnapshotSpanCollection(translated(_spansYellow));
             }
 
             /// <summary>
@@ -186,9 +191,9 @@ namespace SyvoRix.VS10X.CodeMarker {
                             for(Int32 i = 1; i < overlappingSpans.Count; i++)
                                 listReceiver.Remove(overlappingSpans[i]);
                         }
-                        // Spans may come from different snapshots; normalizing with mixed
-                        // snapshots throws, and the outer empty catch then drops the whole change.
-                        var nssc = new NormalizedSnapshotSpanCollection(overlappingSpans);
+                        // Stored spans may come from older snapshots, so they are translated to the
+                        // selection's snapshot, since normalizing with mixed snapshots throws.
+                        var nssc = new NormalizedSnapshotSpanCollection(overlappingSpans.Select(span => span.TranslateTo(spanSelected.Value.Snapshot, SpanTrackingMode.EdgeExclusive)));
                         // Normalization joins overlapping and adjoining spans, so First() is the
                         // single merged span when all parts are contiguous.
                         listReceiver.Add(nssc.First());
@@ -201,7 +206,9 @@ namespace SyvoRix.VS10X.CodeMarker {
                     // Collapsing the selection at its end shows the new colour right away instead
                     // of the selection highlight.
                     _UnselectText();
-                } catch {}
+                } catch(Exception e) {
+                    Xout.LogExc(e);
+                }
             }
 
             protected void OnTagsChanged(SnapshotSpan span) {

@@ -122,6 +122,20 @@ namespace SyvoRix.VS10X.CodeMarker.Tests {
         }
 
         [Fact]
+        public void MarksMadeAfterAnInsertionJoinTheMovedMarks() {
+            _Mark(HighlightColor.Yellow, 0, 3);
+            _Mark(HighlightColor.Magenta, 4, 5);
+            _buffer.Insert(0, "// ");
+
+            // Touches the moved magenta mark 7..12, so the two merge.
+            _Mark(HighlightColor.Magenta, 12, 2);
+            // Leaves the yellow list with a mark from before the insertion and one from after.
+            _Mark(HighlightColor.Yellow, 14, 3);
+
+            Assert.Equal(new[] { "YellowMarkerTag 3..6", "YellowMarkerTag 14..17", "MagentaMarkerTag 7..14" }, _Tags());
+        }
+
+        [Fact]
         public void GetTagsReturnsOnlyTheMarksInTheRequestedSpans() {
             _Mark(HighlightColor.Yellow, 4, 5);
             _Mark(HighlightColor.Green, 11, 3);
