@@ -155,19 +155,18 @@ namespace SyvoRix.VS10X.CodeMarker
                     return null;
 
                 DteAdapter adpt = new DteAdapter(buffer);
-                // The options are read once, from the first view's adapter. If the marker is
-                // disabled then, that call returns null. Later calls skip the check because
-                // _optionsService is already set.
+                // The options service is taken once, from the first view's adapter; while the
+                // marker is disabled, every call returns null.
                 if (_optionsService == null)
                 {
                     if (adpt != null)
                     {
                         _optionsService = adpt.OptionsService;
-                        if (_optionsService != null && !_optionsService.YellowMarkerEnabled)
-                        {
-                            return null;
-                        }
                     }
+                }
+                if (_optionsService != null && !_optionsService.YellowMarkerEnabled)
+                {
+                    return null;
                 }
 
                 // The "as" cast yields null when CodeMarkerTagger is not an ITagger<T> for the
