@@ -44,7 +44,7 @@ namespace SyvoRix.VS10X.CodeMarker
         }
 		
 		/// <summary>
-		/// Command IDs 8193 to 8197 must match the .vsct entries, with one callback per colour plus
+		/// The CmdIDs command ids must match the .vsct entries, with one callback per colour plus
 		/// "none". An exception here is only logged, so anything after the failing step stays
 		/// unregistered.
 		/// </summary>
@@ -57,27 +57,27 @@ namespace SyvoRix.VS10X.CodeMarker
 				if (null != mcs)
 				{
 					// yellow
-					CommandID menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, 8193);
+					CommandID menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, CmdIDs.cmdidCodeMarkerYellow);
 					OleMenuCommand menuItem = new OleMenuCommand(MenuCommandCallbackYellow, menuCommandID);
 					mcs.AddCommand(menuItem);
 					
 					// green
-					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, 8194);
+					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, CmdIDs.cmdidCodeMarkerGreen);
 					menuItem = new OleMenuCommand(MenuCommandCallbackGreen, menuCommandID);
 					mcs.AddCommand(menuItem);
 					
 					// cyan
-					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, 8195);
+					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, CmdIDs.cmdidCodeMarkerCyan);
 					menuItem = new OleMenuCommand(MenuCommandCallbackCyan, menuCommandID);
 					mcs.AddCommand(menuItem);
 					
-					// mangenta
-					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, 8196);
+					// magenta
+					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, CmdIDs.cmdidCodeMarkerMagenta);
 					menuItem = new OleMenuCommand(MenuCommandCallbackMagenta, menuCommandID);
 					mcs.AddCommand(menuItem);
 					
 					// none
-					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, 8197);
+					menuCommandID = new CommandID(Guids.guidCodeMarkerPkgCmdSet, CmdIDs.cmdidCodeMarkerNone);
 					menuItem = new OleMenuCommand(MenuCommandCallbackNone, menuCommandID);
 					mcs.AddCommand(menuItem);
 				}			
