@@ -60,12 +60,12 @@ namespace SyvoRix.VS10X.CodeMarker
 
         #region methods
         /// <summary>
-        /// The accessor comes from Support.TryGetObjectFromTextView, using the shared _higlighters
+        /// The accessor comes from Support.TryGetObjectFromTextView, using the shared _highlighters
         /// map and the key "YellowMarker82". If no accessor is found, the request is only logged.
         /// </summary>
         private void _AddOrRemoveHighlight(IVsTextView vstextView, bool isRemove, HighlightColor color)
         {
-            ICodeMarkerAccessor ym = Support.TryGetObjectFromTextView<ICodeMarkerAccessor>(vstextView, _higlighters, "YellowMarker82");
+            ICodeMarkerAccessor ym = Support.TryGetObjectFromTextView<ICodeMarkerAccessor>(vstextView, _highlighters, "YellowMarker82");
             if (ym != null)
             {
                 if (!isRemove)
@@ -84,7 +84,7 @@ namespace SyvoRix.VS10X.CodeMarker
         }
         private void _AddOrRemoveHighlight(Microsoft.VisualStudio.Text.Editor.IWpfTextView textView, bool isRemove, HighlightColor color)
         {
-            ICodeMarkerAccessor ym = Support.TryGetObjectFromTextView<ICodeMarkerAccessor>(textView, _higlighters, "YellowMarker82");
+            ICodeMarkerAccessor ym = Support.TryGetObjectFromTextView<ICodeMarkerAccessor>(textView, _highlighters, "YellowMarker82");
             if (ym != null)
             {
                 if (!isRemove)
@@ -107,7 +107,7 @@ namespace SyvoRix.VS10X.CodeMarker
         /// <summary>
         /// Shared by both overload pairs, keyed by the WPF text view.
         /// </summary>
-        private Dictionary<Microsoft.VisualStudio.Text.Editor.IWpfTextView, ICodeMarkerAccessor> _higlighters = new Dictionary<Microsoft.VisualStudio.Text.Editor.IWpfTextView, ICodeMarkerAccessor>(); 
+        private Dictionary<Microsoft.VisualStudio.Text.Editor.IWpfTextView, ICodeMarkerAccessor> _highlighters = new Dictionary<Microsoft.VisualStudio.Text.Editor.IWpfTextView, ICodeMarkerAccessor>(); 
         #endregion
     }
 }
