@@ -30,11 +30,11 @@ namespace SyvoRix.VS10X.CodeMarker
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.GroupBox grpgroupBox2;
+        private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.Label lbllabel1;
-        private System.Windows.Forms.GroupBox grpgroupBox1;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.GroupBox groupBox1;
 
         /// <summary>
         /// Required method for Designer support - do not modify
@@ -43,24 +43,24 @@ namespace SyvoRix.VS10X.CodeMarker
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FInfo));
-            this.grpgroupBox2 = new System.Windows.Forms.GroupBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.btnCancel = new System.Windows.Forms.Button();
-            this.lbllabel1 = new System.Windows.Forms.Label();
-            this.grpgroupBox1 = new System.Windows.Forms.GroupBox();
-            this.grpgroupBox2.SuspendLayout();
+            this.label1 = new System.Windows.Forms.Label();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBox2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // grpgroupBox2
+            // groupBox2
             // 
-            this.grpgroupBox2.BackColor = System.Drawing.SystemColors.Control;
-            this.grpgroupBox2.Controls.Add(this.pictureBox1);
-            this.grpgroupBox2.Location = new System.Drawing.Point(8, 3);
-            this.grpgroupBox2.Name = "grpgroupBox2";
-            this.grpgroupBox2.Size = new System.Drawing.Size(411, 223);
-            this.grpgroupBox2.TabIndex = 18;
-            this.grpgroupBox2.TabStop = false;
+            this.groupBox2.BackColor = System.Drawing.SystemColors.Control;
+            this.groupBox2.Controls.Add(this.pictureBox1);
+            this.groupBox2.Location = new System.Drawing.Point(8, 3);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(411, 223);
+            this.groupBox2.TabIndex = 18;
+            this.groupBox2.TabStop = false;
             // 
             // pictureBox1
             // 
@@ -81,22 +81,22 @@ namespace SyvoRix.VS10X.CodeMarker
             this.btnCancel.Text = "Close";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
-            // lbllabel1
+            // label1
             // 
-            this.lbllabel1.Location = new System.Drawing.Point(5, 235);
-            this.lbllabel1.Name = "lbllabel1";
-            this.lbllabel1.Size = new System.Drawing.Size(414, 78);
-            this.lbllabel1.TabIndex = 19;
-            this.lbllabel1.Text = resources.GetString("lbllabel1.Text");
-            this.lbllabel1.UseMnemonic = false;
+            this.label1.Location = new System.Drawing.Point(5, 235);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(414, 78);
+            this.label1.TabIndex = 19;
+            this.label1.Text = resources.GetString("label1.Text");
+            this.label1.UseMnemonic = false;
             // 
-            // grpgroupBox1
+            // groupBox1
             // 
-            this.grpgroupBox1.Location = new System.Drawing.Point(-84, 318);
-            this.grpgroupBox1.Name = "grpgroupBox1";
-            this.grpgroupBox1.Size = new System.Drawing.Size(636, 4);
-            this.grpgroupBox1.TabIndex = 15;
-            this.grpgroupBox1.TabStop = false;
+            this.groupBox1.Location = new System.Drawing.Point(-84, 318);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(636, 4);
+            this.groupBox1.TabIndex = 15;
+            this.groupBox1.TabStop = false;
             // 
             // FInfo
             // 
@@ -105,9 +105,9 @@ namespace SyvoRix.VS10X.CodeMarker
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(427, 362);
-            this.Controls.Add(this.lbllabel1);
-            this.Controls.Add(this.grpgroupBox2);
-            this.Controls.Add(this.grpgroupBox1);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.btnCancel);
             this.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -116,7 +116,7 @@ namespace SyvoRix.VS10X.CodeMarker
             this.Name = "FInfo";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VS10x Code Marker";
-            this.grpgroupBox2.ResumeLayout(false);
+            this.groupBox2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.ResumeLayout(false);
         }
