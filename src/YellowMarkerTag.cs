@@ -27,11 +27,9 @@ namespace SyvoRix.VS10X.CodeMarker
 
                 // Color is a struct, so each assignment copies it. Changing A on c1 or c2 leaves
                 // the color argument untouched.
-                System.Windows.Media.Color c1 = new System.Windows.Media.Color();
-                c1 = color;
-                c1.A= 48;
-                System.Windows.Media.Color c2 = new System.Windows.Media.Color();
-                c2 = color;
+                System.Windows.Media.Color c1 = color;
+                c1.A = 48;
+                System.Windows.Media.Color c2 = color;
                 c2.A = 112;
 
                 this.Fill = new LinearGradientBrush(c1, c2, 90.0);
